@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -51,6 +52,9 @@ namespace UnityEngine
             clone.transform.parent = parent;
             return clone;
         }
+
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            GameObject.all.Where(go => go.activeSelf).SelectMany(go => go.components).OfType<T>().ToArray();
 
         public static void Destroy(Object obj)
         {
