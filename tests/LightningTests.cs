@@ -19,9 +19,9 @@ public class LightningTests : SceneTest
     public void BoltArcsToTheNearestUnusedNodesInRangeAndTwoKillAnEnemy()
     {
         Level();
+        NodeAt<TestingNode>(2, 1);
+        var enemy = Enemy(4);
         NodeAt<Node>(20, 3);
-        var enemy = Enemy(6);
-        NodeAt<TestingNode>(3, 1);
         Shooter();
         Frames(1);
         Frames(2, KeyCode.Q);
@@ -29,7 +29,7 @@ public class LightningTests : SceneTest
         Assert.Equal(0, Count("Struck, 3"));
         Assert.Empty(Object.FindObjectsOfType<LightningScript>());
         var lines = Object.FindObjectsOfType<LineRenderer>().Select(l => (l.GetPosition(0).x, l.GetPosition(1).x));
-        Assert.Equal(new[] { (0f, 3f), (3f, 6f) }, lines);
+        Assert.Equal(new[] { (0f, 2f), (2f, 4f) }, lines);
         Assert.True(enemy);
         Frames(1, KeyCode.E);
         Frames(1);
