@@ -22,14 +22,16 @@ public class LightningTests : SceneTest
         NodeAt<TestingNode>(2, 1);
         var enemy = Enemy(4);
         NodeAt<Node>(20, 3);
+        NodeAt<Node>(6, 2);
         Shooter();
         Frames(1);
         Frames(2, KeyCode.Q);
         Assert.Equal(1, Count("Struck, subclass, 1"));
+        Assert.Equal(1, Count("Struck, 2"));
         Assert.Equal(0, Count("Struck, 3"));
         Assert.Empty(Object.FindObjectsOfType<LightningScript>());
         var lines = Object.FindObjectsOfType<LineRenderer>().Select(l => (l.GetPosition(0).x, l.GetPosition(1).x));
-        Assert.Equal(new[] { (0f, 2f), (2f, 4f) }, lines);
+        Assert.Equal(new[] { (0f, 2f), (2f, 4f), (4f, 6f) }, lines);
         Assert.True(enemy);
         Frames(1, KeyCode.E);
         Frames(1);
