@@ -144,6 +144,7 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Input.NextFrame(held);
             scripts.RemoveAll(s => !s);
+            started.RemoveWhere(s => !s);
             foreach (MonoBehaviour s in scripts.ToArray())
                 if (s && s.gameObject.activeSelf && started.Add(s)) Call(s, "Start");
             foreach (MonoBehaviour s in scripts.ToArray())
