@@ -19,6 +19,11 @@ public class Checkpoint : MonoBehaviour
         onStart();
     }
 
+    void OnDestroy()
+    {
+        AllCheckpoints.Remove(this);
+    }
+
     public static void saveScene(){
         PlayerPrefs.SetString("Level", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }

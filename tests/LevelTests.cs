@@ -77,6 +77,7 @@ public class LevelTests : SceneTest
         Assert.Equal("LevelTwo", PlayerPrefs.GetString("Level"));
         Frames(1);
         Assert.Equal("LevelTwo", SceneManager.GetActiveScene().name);
+        Assert.Empty(Checkpoint.AllCheckpoints);
     }
 
     [Fact]

@@ -61,6 +61,7 @@ namespace UnityEngine
             obj.destroyed = true;
             if (obj is not GameObject go) return;
             GameObject.all.Remove(go);
+            go.SendMessage("OnDestroy");
             go.components.ForEach(c => c.destroyed = true);
             foreach (GameObject child in GameObject.all.ToArray())
                 if (child.transform.parent == go.transform) Destroy(child);
