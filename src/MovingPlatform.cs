@@ -43,17 +43,16 @@ public class MovingPlatform : MonoBehaviour
 
     public void SwitchDir()
     {
-        // A negative x or y distance means the far end lies below the start, so bounds are tested
-        // the other way.
-        if (startPos.x > startPos.x + moveDistance.x || startPos.y > startPos.y + moveDistance.y)
+        // A negative distance on an axis means its far end lies below the start, so each axis is
+        // tested in the direction of its own distance.
+        if (startPos.x > startPos.x + moveDistance.x || startPos.y > startPos.y + moveDistance.y || startPos.z > startPos.z + moveDistance.z)
         {
-            // Any axis passing the far end triggers the reversal; z is not used for choosing the
-            // branch.
-            if (transform.position.x < startPos.x + moveDistance.x || transform.position.y < startPos.y + moveDistance.y || transform.position.z < startPos.z + moveDistance.z)
+            // Any axis passing the far end triggers the reversal.
+            if ((transform.position.x - startPos.x - moveDistance.x) * moveDistance.x > 0 || (transform.position.y - startPos.y - moveDistance.y) * moveDistance.y > 0 || (transform.position.z - startPos.z - moveDistance.z) * moveDistance.z > 0)
             {
                 SwitchDirA();
             }
-            else if (transform.position.x > startPos.x || transform.position.y > startPos.y || transform.position.z > startPos.z)
+            else if ((transform.position.x - startPos.x) * moveDistance.x < 0 || (transform.position.y - startPos.y) * moveDistance.y < 0 || (transform.position.z - startPos.z) * moveDistance.z < 0)
             {
                 SwitchDirB();
             }

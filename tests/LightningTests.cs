@@ -139,9 +139,15 @@ public class LightningTests : SceneTest
     {
         var platform = Platform(2, 1, true);
         var backwards = Platform(-2, -1, true);
+        var diagonal = Platform(2, 1, true);
+        (diagonal.movement.y, diagonal.moveDistance.y) = (-2, -1);
         platform.toggle();
         backwards.toggle();
-        Frames(60);
+        diagonal.toggle();
+        Frames(15);
+        Assert.Equal(0.5f, diagonal.transform.position.x, 3);
+        Assert.Equal(-0.5f, diagonal.transform.position.y, 3);
+        Frames(45);
         Assert.InRange(platform.transform.position.x, 1 - 2 * Dt, 1);
         Assert.InRange(backwards.transform.position.x, -1, -1 + 2 * Dt);
         Assert.False(platform.enabled || backwards.enabled);
