@@ -8,15 +8,14 @@ public class LightningLineSegmentScript : MonoBehaviour
     public LineRenderer liner;
     public float time = 1f;
     float t;
-    public float fade = 255f;
+    public float fade = 1f;
     public float fadeSpeed = 1f;
     Color color;
     // Use this for initialization
     void Start()
     {
         liner = gameObject.GetComponent<LineRenderer>();
-        // Color channels here are 0..1, so fade starting at 255 stays clamped to white until it
-        // drops below 1.
+        // Color channels here are 0..1, so 255 is clamped to full.
         color = new Color(255, 255, 255);
     }
 
@@ -28,8 +27,7 @@ public class LightningLineSegmentScript : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        // With fadeSpeed 1 and fade 255, red and green take about 254 seconds to dim, longer than
-        // the default 1 second life.
+        // With fadeSpeed 1 and fade 1, red and green dim to nothing over the default 1 second life.
         fade -= Time.deltaTime * fadeSpeed;
         color = new Color(fade, fade, 255);
         liner.endColor = color;
