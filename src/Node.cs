@@ -28,8 +28,7 @@ public class Node : MonoBehaviour
     /// </summary>
     public float GetProximity(Vector3 Position)
     {
-        Vector3 difference;
-        difference = new Vector3();
+        Vector3 difference = new Vector3();
         difference.x = Mathf.Abs(Position.x - transform.position.x);
         difference.y = Mathf.Abs(Position.y - transform.position.y);
         difference.z = Mathf.Abs(Position.z - transform.position.z);
@@ -49,7 +48,6 @@ public class Node : MonoBehaviour
     {
         Icon.transform.localScale = new Vector3(.2f, .2f, 1);
         AllNodes.Add(gameObject.GetComponent<Node>());
-        GameObject iconn = Instantiate(Icon, transform);
-        icon = iconn;
+        icon = Instantiate(Icon, transform);
     }
 }

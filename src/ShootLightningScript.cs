@@ -19,7 +19,7 @@ public class ShootLightningScript : MonoBehaviour
     {
         if(Input.GetKeyDown(KeyCode.LeftShift)||Input.GetKeyDown(KeyCode.Q)||Input.GetKeyDown(KeyCode.E))
         {
-            Transform lightning = Instantiate(LightningPrefab, transform.position, transform.rotation);
+            Instantiate(LightningPrefab, transform.position, transform.rotation);
         }
     }
 
