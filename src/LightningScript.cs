@@ -64,7 +64,7 @@ public class LightningScript : MonoBehaviour
         UsedNodes.Add(closestNode);
         GameObject lightning = Instantiate(LightningLine);
         LineRenderer liner = lightning.GetComponent<LineRenderer>();
-        liner.transform.position = new Vector3(0, 0, 0);
+        liner.transform.position = Vector3.zero;
         liner.SetPosition(0, gameObject.transform.position);
         liner.SetPosition(1, closestNode.transform.position);
         closestNode.Electrocute(this);

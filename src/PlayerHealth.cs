@@ -40,7 +40,7 @@ public class PlayerHealth : MonoBehaviour
 
     void UpdateHealthbar()
     {
-        HealthBar.transform.localScale = new Vector3(((float)HP) / ((float)MaxHP), 1, 1);
+        HealthBar.transform.localScale = new Vector3((float)HP / MaxHP, 1, 1);
     }
 
     public void Heal(int amount)
