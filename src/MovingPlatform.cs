@@ -50,26 +50,26 @@ public class MovingPlatform : MonoBehaviour
             // Any axis passing the far end triggers the reversal.
             if ((transform.position.x - startPos.x - moveDistance.x) * moveDistance.x > 0 || (transform.position.y - startPos.y - moveDistance.y) * moveDistance.y > 0 || (transform.position.z - startPos.z - moveDistance.z) * moveDistance.z > 0)
             {
-                SwitchDirA();
+                ReverseAtEnd();
             }
             else if ((transform.position.x - startPos.x) * moveDistance.x < 0 || (transform.position.y - startPos.y) * moveDistance.y < 0 || (transform.position.z - startPos.z) * moveDistance.z < 0)
             {
-                SwitchDirB();
+                ReverseAtStart();
             }
         }
         else
         {
             if (transform.position.x > startPos.x + moveDistance.x || transform.position.y > startPos.y + moveDistance.y || transform.position.z > startPos.z + moveDistance.z)
             {
-                SwitchDirA();
+                ReverseAtEnd();
             }
             else if (transform.position.x < startPos.x || transform.position.y < startPos.y || transform.position.z < startPos.z)
             {
-                SwitchDirB();
+                ReverseAtStart();
             }
         }
     }
-    void SwitchDirA()
+    void ReverseAtEnd()
     {
         // Snaps exactly to the end so overshoot from deltaTime does not build up.
         transform.position = new Vector3(startPos.x + moveDistance.x, startPos.y + moveDistance.y, startPos.z + moveDistance.z);
@@ -80,7 +80,7 @@ public class MovingPlatform : MonoBehaviour
             enabled = false;
         }
     }
-    void SwitchDirB()
+    void ReverseAtStart()
     {
         transform.position = startPos;
         movement = new Vector3(-movement.x, -movement.y, -movement.z);
